@@ -23,8 +23,8 @@ namespace Json
 		/// </summary>
 		public static void Serialize(JsonWriter writer, object obj) {
 			SerializeInternal(writer, obj);
-			writer.Flush();
-			writer.Close();
+			writer.TextWriter.Flush();
+			writer.TextWriter.Close();
 		}
 
 		public static void SerializeInternal(JsonWriter writer, object obj) {
