@@ -55,6 +55,13 @@ namespace Json
 				writer.Write((double)obj);
 				return;
 			}
+			if (Type.GetTypeCode(obj.GetType()) != TypeCode.Object) {
+				// Other scalars (float, byte, decimal, char, DateTime, enums...) are written as LitJson's
+				// mapper writes them: on the object path their static fields of their own type recurse
+				// without end.
+				JsonMapper.ToJson(obj, writer);
+				return;
+			}
 			if (JsonTypeJuggler.IsArray(obj)) {
 				writer.WriteArrayStart();
 				if (JsonTypeJuggler.IsInt(obj.GetType().GetElementType())) {
@@ -83,10 +90,10 @@ namespace Json
 					for (var i = 0; i < arr.Length; i++) {
 						SerializeInternal(writer, arr[i]);
 					}
-				} else { // Assume an object array
-					var arr = ((object[])obj);
+				} else { // Any other element type; GetValue also boxes value-type elements
+					var arr = ((Array)obj);
 					for (var i = 0; i < arr.Length; i++) {
-						SerializeInternal(writer, arr[i]);
+						SerializeInternal(writer, arr.GetValue(i));
 					}
 				}
 				writer.WriteArrayEnd();

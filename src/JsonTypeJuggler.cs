@@ -24,7 +24,7 @@ namespace Json
 		}
 
 		/// <summary>
-		/// Only Int64 counts here; other wide integer types fall through to the object path.
+		/// Only Int64 counts here; other wide integer types are not included.
 		/// </summary>
 		public static bool IsLong(Type t) {
 			var name = t.Name;

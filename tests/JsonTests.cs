@@ -1,5 +1,6 @@
 namespace Json
 {
+	using System;
 	using System.IO;
 	using System.Text;
 	using LitJson;
@@ -15,6 +16,11 @@ namespace Json
 		public string Label;
 		public double Ratio;
 		public object Nothing;
+		public float Single;
+		public byte Octet;
+		public decimal Money;
+		public DateTime When;
+		public DayOfWeek Day;
 		public int Hidden { get; set; }
 	}
 
@@ -23,6 +29,11 @@ namespace Json
 		public string Label;
 		public long Big;
 		public double[] Values;
+	}
+
+	public struct Spot
+	{
+		public int X;
 	}
 
 	public class JsonTests
@@ -43,17 +54,19 @@ namespace Json
 
 		[Fact]
 		public void SerializesPublicFieldsToStringBuilder() {
-			var obj = new Sample { Count = 3, Small = 7, Big = 5000000000L, On = true, Label = "a\"b", Ratio = 0.5, Hidden = 9 };
-			Assert.Equal("{\"Count\":3,\"Small\":7,\"Big\":5000000000,\"On\":true,\"Label\":\"a\\\"b\",\"Ratio\":0.5,\"Nothing\":null,\"Kind\":\"sample\"}", Write(obj));
+			var obj = new Sample { Count = 3, Small = 7, Big = 5000000000L, On = true, Label = "a\"b", Ratio = 0.5, Hidden = 9,
+				Single = 1.5f, Octet = 200, Money = 2.25m, When = new DateTime(2026, 12, 13, 10, 11, 12), Day = DayOfWeek.Friday };
+			Assert.Equal("{\"Count\":3,\"Small\":7,\"Big\":5000000000,\"On\":true,\"Label\":\"a\\\"b\",\"Ratio\":0.5,\"Nothing\":null,\"Single\":1.5,\"Octet\":200,\"Money\":2.25,\"When\":\"12/13/2026 10:11:12\",\"Day\":5,\"Kind\":\"sample\"}", Write(obj));
 		}
 
 		[Fact]
 		public void SerializesArraysOfEachKind() {
 			var obj = new object[] {
 				new[] { 1, 2 }, new short[] { 3 }, new[] { 4L }, new[] { true, false },
-				new[] { "x", null }, new[] { 1.5 }, new[] { new Item { Label = "i" } }, new object[] { null, 6 }
+				new[] { "x", null }, new[] { 1.5 }, new[] { new Item { Label = "i" } }, new object[] { null, 6 },
+				new[] { 0.5f }, new byte[] { 8 }, new[] { 1.75m }, new[] { DayOfWeek.Monday }, new[] { new Spot { X = 9 } }
 			};
-			Assert.Equal("[[1,2],[3],[4],[true,false],[\"x\",null],[1.5],[{\"Label\":\"i\",\"Big\":0,\"Values\":null}],[null,6]]", Write(obj));
+			Assert.Equal("[[1,2],[3],[4],[true,false],[\"x\",null],[1.5],[{\"Label\":\"i\",\"Big\":0,\"Values\":null}],[null,6],[0.5],[8],[1.75],[1],[{\"X\":9}]]", Write(obj));
 		}
 
 		[Fact]
