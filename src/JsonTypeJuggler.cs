@@ -15,7 +15,6 @@ namespace Json
 		public static bool IsInt(Type t) {
 			var name = t.Name;
 			return ((string.Compare(name, typeof(int).Name, StringComparison.Ordinal) == 0) ||
-				(string.Compare(name, typeof(int).Name, StringComparison.Ordinal) == 0) ||
 				(string.Compare(name, typeof(short).Name, StringComparison.Ordinal) == 0));
 		}
 
@@ -28,8 +27,7 @@ namespace Json
 		/// </summary>
 		public static bool IsLong(Type t) {
 			var name = t.Name;
-			return ((string.Compare(name, typeof(long).Name, StringComparison.Ordinal) == 0) ||
-				(string.Compare(name, typeof(long).Name, StringComparison.Ordinal) == 0));
+			return string.Compare(name, typeof(long).Name, StringComparison.Ordinal) == 0;
 		}
 
 		public static bool IsBool(object o) {
@@ -41,8 +39,7 @@ namespace Json
 		/// </summary>
 		public static bool IsBool(Type t) {
 			var name = t.Name;
-			return ((string.Compare(name, typeof(bool).Name, StringComparison.Ordinal) == 0) ||
-				(string.Compare(name, typeof(bool).Name, StringComparison.Ordinal) == 0));
+			return string.Compare(name, typeof(bool).Name, StringComparison.Ordinal) == 0;
 		}
 
 		public static bool IsDouble(object o) {
@@ -54,8 +51,7 @@ namespace Json
 		/// </summary>
 		public static bool IsDouble(Type t) {
 			var name = t.Name;
-			return ((string.Compare(name, typeof(double).Name, StringComparison.Ordinal) == 0) ||
-				(string.Compare(name, typeof(double).Name, StringComparison.Ordinal) == 0));
+			return string.Compare(name, typeof(double).Name, StringComparison.Ordinal) == 0;
 		}
 
 		public static bool IsString(object o) {
@@ -67,8 +63,7 @@ namespace Json
 		/// </summary>
 		public static bool IsString(Type t) {
 			var name = t.Name;
-			return ((string.Compare(name, typeof(string).Name, StringComparison.Ordinal) == 0) ||
-				(string.Compare(name, typeof(string).Name, StringComparison.Ordinal) == 0));
+			return string.Compare(name, typeof(string).Name, StringComparison.Ordinal) == 0;
 		}
 
 		public static bool IsArray(object o) {
