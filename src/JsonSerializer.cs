@@ -12,8 +12,8 @@ namespace Json
 			Serialize(new JsonWriter(sb), obj);
 		}
 
-		public static void Serialize(Stream writer, object obj) {
-			Serialize(new JsonWriter(new StreamWriter(writer)), obj);
+		public static void Serialize(Stream stream, object obj) {
+			Serialize(new JsonWriter(new StreamWriter(stream)), obj);
 		}
 
 		/// <summary>
